@@ -196,8 +196,9 @@ public class IngameManager : MonoBehaviour
     public void ShowContinuePage()
     {
         // Play stays frozen until something resets timeScale.
-        Time.timeScale = 0;
         UIManager.Obj.ShowResume();
+        // Set after ShowResume, whose hideAll calls CloseResume, which restores normal time.
+        Time.timeScale = 0;
 
     }
 

@@ -111,6 +111,7 @@ public class UpgradePage : MonoBehaviour
 	
 	public void OnUnlockAllTrucksClick()
 	{
+		UnlockTrucksPopup.SetActive(true);
 	}
 	
 	public void OnStoreClick()
