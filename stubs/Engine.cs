@@ -146,8 +146,10 @@ namespace UnityEngine
         {
             if (pendingScene != null) Load();
             Time.deltaTime = step * Time.timeScale;
-            var live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
-            foreach (var b in live.Where(b => !b.started)) { b.started = true; Send(b, "Start"); }
+            // A Start that opens more objects starts them too, before anyone's first Update.
+            for (List<MonoBehaviour> fresh; (fresh = Live().Where(b => !b.started).ToList()).Count > 0;)
+                foreach (var b in fresh) { b.started = true; Send(b, "Start"); }
+            var live = Live();
             Send(live, "FixedUpdate");
             Send(live, "Update");
             foreach (var job in jobs.ToArray())
@@ -159,6 +161,8 @@ namespace UnityEngine
             }
             Send(live, "LateUpdate");
         }
+
+        static List<MonoBehaviour> Live() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
 
         public static void Reset()
         {
