@@ -22,7 +22,14 @@ public static class Program
 		{
 			if(line.Trim().Length == 0)
 				continue;
-			Do(line);
+			try
+			{
+				Do(line);
+			}
+			catch(Exception e)
+			{
+				Console.WriteLine("Error: " + (e.InnerException ?? e).Message);
+			}
 			Console.WriteLine(Screen());
 		}
 	}
@@ -66,18 +73,11 @@ public static class Program
 			return;
 		}
 		var args = method.GetParameters().Select((p, i) => i < words.Length - 1 ? System.ComponentModel.TypeDescriptor.GetConverter(p.ParameterType).ConvertFromInvariantString(words[1]) : p.DefaultValue).ToArray();
-		try
-		{
-			var result = method.Invoke(target, args);
-			if(result is IEnumerator routine)
-				((MonoBehaviour)target).StartCoroutine(routine);
-			else if(result != null)
-				Console.WriteLine("= " + result);
-		}
-		catch(TargetInvocationException e)
-		{
-			Console.WriteLine("Error: " + e.InnerException);
-		}
+		var result = method.Invoke(target, args);
+		if(result is IEnumerator routine)
+			((MonoBehaviour)target).StartCoroutine(routine);
+		else if(result != null)
+			Console.WriteLine("= " + result);
 		// The frame in which the click or trigger came.
 		Host.Frame();
 	}

@@ -99,7 +99,7 @@ public class GameTests
 		Assert.Equal(0.6f, page.enginepower.fillAmount);
 		Assert.Equal("$ 5000", page.BikeCost.text);
 		Assert.False(page.nextbtn.interactable);
-		Do("UpgradePage.OnGoClick");
+		Assert.Contains("unpaid", Console(() => Do("UpgradePage.OnGoClick")));
 		Assert.Equal("Lock", PlayerPrefs.GetString(StoreManager.BikeUnlock[1]));
 		Do("UpgradePage.OnBuybtnClick");
 		Assert.Equal("Unlock", PlayerPrefs.GetString(StoreManager.BikeUnlock[1]));
@@ -144,6 +144,8 @@ public class GameTests
 		Do("wait 0.4");
 		Assert.Equal("TIME UP", Find<LevelFailPage>().Reason.text);
 		Assert.False(LevelManagerScript.Instance._goPlayerCar);
+		Do("LevelFailPage.Retry", "wait 1");
+		Assert.Equal("01:59", Timer);
 	}
 
 	[Fact]
