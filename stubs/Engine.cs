@@ -147,9 +147,9 @@ namespace UnityEngine
             if (pendingScene != null) Load();
             Time.deltaTime = step * Time.timeScale;
             // A Start that opens more objects starts them too, before anyone's first Update.
-            for (List<MonoBehaviour> fresh; (fresh = Live().Where(b => !b.started).ToList()).Count > 0;)
-                foreach (var b in fresh) { b.started = true; Send(b, "Start"); }
-            var live = Live();
+            List<MonoBehaviour> live;
+            while ((live = Live()).Any(b => !b.started))
+                foreach (var b in live.Where(b => !b.started)) { b.started = true; Send(b, "Start"); }
             Send(live, "FixedUpdate");
             Send(live, "Update");
             foreach (var job in jobs.ToArray())
@@ -259,7 +259,7 @@ namespace UnityEngine
     public struct Touch { public TouchPhase phase; public Vector2 position, deltaPosition; }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-    public struct Ray { public Vector3 origin, direction; }
+    public struct Ray { }
     public struct RaycastHit { public Transform transform; }
 
     public static class Physics
@@ -269,7 +269,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public Ray ScreenPointToRay(Vector2 position) => new Ray { origin = transform.position, direction = transform.rotation * new Vector3(0, 0, 1) };
+        public Ray ScreenPointToRay(Vector2 position) => new Ray();
     }
 
     public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }

@@ -28,7 +28,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.Numeric + b.Numeric);
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => new Vector3(N.Vector3.Lerp(a.Numeric, b.Numeric, Mathf.Clamp(t, 0, 1)));
         internal static Vector3 Rotate(N.Quaternion q, Vector3 v) => new Vector3(N.Vector3.Transform(v.Numeric, q));
-        public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
     public struct Quaternion
