@@ -94,7 +94,8 @@ public class IngameManager : MonoBehaviour
     public void addlife()
     {
         // Refills only when FuelAmount is zero or less. Otherwise it adds 60 s only if the timer
-        // ran out. The fail reasons are cleared in both cases.
+        // ran out. The fail reasons and the fail flag are cleared in both cases, so the timer counts
+        // again and the level can fail again.
         if (FuelAmount <= 0)
         {
             FuelBar.fillAmount = 1;
@@ -107,6 +108,7 @@ public class IngameManager : MonoBehaviour
         }
         LevelFailPage.isTimeUP = false;
         LevelFailPage.isoutofFuel = false;
+        IsLevelFail = false;
         UIManager.Obj.CloseResume();
 
 

@@ -60,6 +60,7 @@ public class ResumePage : MonoBehaviour
 
 	public void OnFreeResumeClick ()
 	{
+		IngameManager.Instance.addlife ();
 		UIManager.Obj.ShowIngame ();
 	}
 }

@@ -74,6 +74,7 @@ public class UIManager : MonoBehaviour
 		CloseUpgrade();
 		CloseIngameUI();
 		CloseLoading();
+		CloseTask();
 		
 	}
 	public void OnUnlockAllTrucksClick()

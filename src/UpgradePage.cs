@@ -51,6 +51,8 @@ public class UpgradePage : MonoBehaviour
 		gameObject.SetActive(true);
 		UnlockTrucksPopup.SetActive(false);
 		PageOpenCount++;
+		incval=0;
+		CurrentTruck=0;
 		CheckBikeStatus();
 		showTruck(0);
 		
@@ -275,6 +277,7 @@ public class UpgradePage : MonoBehaviour
 		}else if(PlayerPrefs.GetString(StoreManager.BikeUnlock[incval]) == "Lock")
 		{
 			BikeCost.text = "$ " + StoreManager.BikeCost[incval].ToString();
+			PlayBtn.SetActive(false);
 			buybtn.SetActive(true);
 		}
 		int UnlockCount=0;

@@ -98,6 +98,7 @@ public class GameTests
 		Assert.True(page.Trucks[1].activeSelf);
 		Assert.Equal(0.6f, page.enginepower.fillAmount);
 		Assert.Equal("$ 5000", page.BikeCost.text);
+		Assert.True(page.buybtn.activeSelf && !page.PlayBtn.activeSelf);
 		Assert.False(page.nextbtn.interactable);
 		Assert.Contains("unpaid", Console(() => Do("UpgradePage.OnGoClick")));
 		Assert.Equal("Lock", PlayerPrefs.GetString(StoreManager.BikeUnlock[1]));
@@ -126,6 +127,11 @@ public class GameTests
 		Assert.True(page.UnlockTrucksPopup.activeSelf);
 		Assert.Equal(4000, StoreManager.GET_COINS());
 		Assert.Equal("Lock", PlayerPrefs.GetString(StoreManager.BikeUnlock[1]));
+		Do("UpgradePage.OnBackClick", "SelectlevelPage.OnLevelClick 1");
+		Assert.True(page.Trucks[0].activeSelf && page.PlayBtn.activeSelf);
+		Assert.Equal("", page.BikeCost.text);
+		Do("UpgradePage.OnGoClick");
+		Assert.Same(LevelManagerScript.Instance.Trucks[0], LevelManagerScript.Instance._goPlayerCar);
 	}
 
 	[Fact]
@@ -223,6 +229,8 @@ public class GameTests
 		Assert.NotEqual(frozen, Timer);
 		Do("IngameManager.ShowContinuePage", "ResumePage.OnCloseClick");
 		Assert.True(Open<LevelFailPage>());
+		Do("wait 120", "IngameManager.ShowContinuePage", "ResumePage.onVideoSucess", "wait 1.5");
+		Assert.Equal("00:59", Timer);
 	}
 
 	[Fact]
@@ -233,7 +241,9 @@ public class GameTests
 		Do("IngameManager.ShowContinuePage");
 		var page = Find<ResumePage>();
 		Assert.True(page.freeresume.activeSelf && !page.watchvideo.activeSelf && !page.inappresume.activeSelf);
+		IngameManager.FuelAmount = 0;
 		Do("ResumePage.OnFreeResumeClick");
+		Assert.Equal(100f, IngameManager.FuelAmount);
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Open<IngameUI>());
 	}
@@ -352,8 +362,8 @@ public class GameTests
 	[Fact]
 	public void SettingsPageAndLoadingPopup()
 	{
-		Do("MenuPage.OnSettingsClick");
-		Assert.True(Open<SettingsPage>() && !Open<MenuPage>());
+		Do("UIManager.ShowTask", "MenuPage.OnSettingsClick");
+		Assert.True(Open<SettingsPage>() && !Open<MenuPage>() && !Open<TaskPage>());
 		Do("SettingsPage.OnBackClick", "MenuPage.OnPlayClick", "SelectlevelPage.OnLevelClick 1");
 		Find<UpgradePage>().OnGoClick();
 		Assert.True(Open<Loadingpopup>());
