@@ -33,7 +33,7 @@ public class IngameManager : MonoBehaviour
     public GameObject[] SlectGoods;
    
 
-    float GamePlayTimer = 0.0f;
+    float TimeLeft = 0.0f;
     float LevelTargetAmount = 0.0f;
     public static int FineAmount = 0;
     public static bool IsLevelComplete = false, IsLevelFail = false, Adtype;
@@ -61,7 +61,7 @@ public class IngameManager : MonoBehaviour
 
         FuelAmount = 100.0f;
         // Level time in seconds: 120 counts down from 02:00.
-        GamePlayTimer = 120;
+        TimeLeft = 120;
         Invoke("ShowTarget", 0.2f);
     }
 
@@ -102,9 +102,9 @@ public class IngameManager : MonoBehaviour
             FuelAmount = 100;
         }
         else
-        if (GamePlayTimer <= 0)
+        if (TimeLeft <= 0)
         {
-            GamePlayTimer = 60;
+            TimeLeft = 60;
         }
         LevelFailPage.isTimeUP = false;
         LevelFailPage.isoutofFuel = false;
@@ -173,7 +173,7 @@ public class IngameManager : MonoBehaviour
     public void ShowLevelComplete()
     {
         Destroy(LevelManagerScript.Instance._goPlayerCar);
-        UIManager.Obj.            ShowLevelComplete();
+        UIManager.Obj.ShowLevelComplete();
 
     }
 
@@ -250,14 +250,14 @@ public class IngameManager : MonoBehaviour
 
     void Update()
     {
-        if (GamePlayTimer > 0 && !IsLevelFail && !IsLevelComplete)
+        if (TimeLeft > 0 && !IsLevelFail && !IsLevelComplete)
         {
-            GamePlayTimer -= Time.deltaTime;
+            TimeLeft -= Time.deltaTime;
             // Ceiling rounding: 59.2 s shows 01:00, and 0.3 s shows 00:01. The level fails only
             // once the timer reaches 0 or below.
-            min = Mathf.CeilToInt(GamePlayTimer) / 60;
-            sec = Mathf.CeilToInt(GamePlayTimer) % 60;
-            GameplayTimer.text = string.Empty + min.ToString("00") + ":" + sec.ToString("00");
+            min = Mathf.CeilToInt(TimeLeft) / 60;
+            sec = Mathf.CeilToInt(TimeLeft) % 60;
+            GameplayTimer.text = min.ToString("00") + ":" + sec.ToString("00");
 
             if (sec == 0 && min == 0)
             {
