@@ -193,7 +193,7 @@ public class UpgradePage : MonoBehaviour
 	/// <summary>
 	/// Fill amounts run from 0 to 1; any index above 4 leaves the bars at their previous values.
 	/// </summary>
-	void settrukSpecifications(int trucknum=0){
+	void setTruckSpecifications(int trucknum=0){
 		
 		
 		switch(trucknum){
@@ -264,7 +264,7 @@ public class UpgradePage : MonoBehaviour
 			UnlockAllTrucksBtn.SetActive(true);
 		}
 		CheckBikeLockStatus();
-		settrukSpecifications(incval);
+		setTruckSpecifications(incval);
 	}
 	
 	void CheckBikeLockStatus(){
@@ -279,14 +279,6 @@ public class UpgradePage : MonoBehaviour
 			BikeCost.text = "$ " + StoreManager.BikeCost[incval].ToString();
 			PlayBtn.SetActive(false);
 			buybtn.SetActive(true);
-		}
-		int UnlockCount=0;
-		for(int a = 0;a <StoreManager.BikeUnlock.Length ;a++)
-		{
-			if(PlayerPrefs.GetString(StoreManager.BikeUnlock[a]) == "Unlock")
-			{
-				UnlockCount++;
-			}
 		}
 		
 	}
