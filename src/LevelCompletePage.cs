@@ -40,8 +40,7 @@ public class LevelCompletePage : MonoBehaviour {
 		// Unlocks only when the finished level is at or past the saved unlock count, so replaying
 		// an earlier level unlocks nothing new.
 		if (SelectlevelPage.CurrentLevel >= PlayerPrefs.GetInt (StoreManager.LEVELS_UNLOCK)) {
-			int x = PlayerPrefs.GetInt(StoreManager.LEVELS_UNLOCK) + 1;
-			PlayerPrefs.SetInt (StoreManager.LEVELS_UNLOCK, x);
+			PlayerPrefs.SetInt (StoreManager.LEVELS_UNLOCK, PlayerPrefs.GetInt(StoreManager.LEVELS_UNLOCK) + 1);
 
 		}
 			
@@ -49,8 +48,7 @@ public class LevelCompletePage : MonoBehaviour {
 		LevelScore.text = LevelManagerScript.Instance.LevelReward [SelectlevelPage.CurrentLevel - 1].ToString ();
 		// Example: goodsIndex 2 on level 3 gives (2+1)*500*3 = 4500 before the fine. A fine above
 		// that makes the amount negative.
-		int _total = (MoveCrane.goodsIndex+1) * 500 * SelectlevelPage.CurrentLevel;
-		_totalamount = _total - IngameManager.FineAmount;
+		_totalamount = (MoveCrane.goodsIndex+1) * 500 * SelectlevelPage.CurrentLevel - IngameManager.FineAmount;
 		CoinsEarned.text = _totalamount.ToString();
 
 		StoreManager.ADDCOINS (_totalamount);
